@@ -316,7 +316,7 @@ namespace Pelrenor.PersonalISOGEN.ISOGENControlPanel.Behaviours
                         int viewCount = views.Count();
 
                         // Add all re-obtained views to the panel
-                        AddViews(panel, views, viewCount > 1);
+                        AddViews(panel, views, 0, viewCount > 1);
                         break;
                     }
                 case NotifyCollectionChangedAction.Add:
@@ -334,17 +334,19 @@ namespace Pelrenor.PersonalISOGEN.ISOGENControlPanel.Behaviours
                         // Treat all known existing model objects as the total amount of views. Exactness not relevant here.
                         var moreThanOne = panel.Children.Count + views.Count() > 1;
 
-                        // Update the panel with the new views
-                        AddViews(panel, views, moreThanOne);
+                        // Insert the new views at the new models' index in the collection, or at the panel's
+                        // end when models without a view leave the panel shorter than that index
+                        AddViews(panel, views, Math.Min(e.NewStartingIndex, panel.Children.Count), moreThanOne);
                         break;
                     }
             }
         }
 
         /// <summary>
-        /// Given an IEnumerable of LocatedViews, set their containers and display status in the panel.
+        /// Given an IEnumerable of LocatedViews, set their containers and display status in the panel,
+        /// inserting them in order from the given index.
         /// </summary>
-        private static void AddViews(Panel panel, IEnumerable<LocatedView<TLocatable>> views, bool moreThanOne)
+        private static void AddViews(Panel panel, IEnumerable<LocatedView<TLocatable>> views, int index, bool moreThanOne)
         {
             foreach (var view in views)
             {
@@ -378,8 +380,8 @@ namespace Pelrenor.PersonalISOGEN.ISOGENControlPanel.Behaviours
                 // Apply the IsOnlyOne attachment property
                 SetIsOnlyOne(control, !moreThanOne);
 
-                // Add the content control to the item panel
-                panel.Children.Add(control);
+                // Insert the content control into the item panel
+                panel.Children.Insert(index++, control);
             }
         }
         #endregion

@@ -293,7 +293,7 @@ namespace Pelrenor.PersonalISOGEN.ISOGENControlPanel.Behaviours
         private static void UpdateViews(Panel panel, ObservableCollection<TLocatable> options, NotifyCollectionChangedEventArgs e)
         {
             // Retrieve the IViewLocator from the IoC container.
-            var viewLocator = (IViewLocator<TLocatable>)((IServiceProvider)(CommonServiceLocator.ServiceLocator.Current)).GetService(typeof(IViewLocator<TLocatable>));
+            var viewLocator = (IViewLocator<TLocatable>)CommonServiceLocator.ServiceLocator.Current.GetService(typeof(IViewLocator<TLocatable>));
 
             // Analyze the CollectionChanged event EventArgs
             switch (e.Action)
